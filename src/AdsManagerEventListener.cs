@@ -55,7 +55,7 @@ public class AdsManagerEventListener : MonoBehaviour
 
     private void OnDisable()
     {
-        // Every handler added in OnEnable is removed here, except the rewarded clicked handler.
+        // Every handler added in OnEnable is removed here.
         MoPubManager.onAdLoadedEvent -= onAdLoadedEvent;
         MoPubManager.onAdFailedEvent -= onAdFailedEvent;
         MoPubManager.onAdClickedEvent -= onAdClickedEvent;
@@ -73,6 +73,7 @@ public class AdsManagerEventListener : MonoBehaviour
         MoPubManager.onRewardedVideoFailedEvent -= onRewardedVideoFailedEvent;
         MoPubManager.onRewardedVideoExpiredEvent -= onRewardedVideoExpiredEvent;
         MoPubManager.onRewardedVideoShownEvent -= onRewardedVideoShownEvent;
+        MoPubManager.onRewardedVideoClickedEvent -= onRewardedVideoClickedEvent;
         MoPubManager.onRewardedVideoFailedToPlayEvent -= onRewardedVideoFailedToPlayEvent;
         MoPubManager.onRewardedVideoReceivedRewardEvent -= onRewardedVideoReceivedRewardEvent;
         MoPubManager.onRewardedVideoClosedEvent -= onRewardedVideoClosedEvent;

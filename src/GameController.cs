@@ -245,7 +245,7 @@ private int currentweapon;
     }
     public void onBannerCp(string url)
     {
-
+        Application.OpenURL(url);
     }
     public void ad_des()
     {

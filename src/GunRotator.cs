@@ -13,9 +13,7 @@ public class GunRotator : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// rotation.x, y and z are quaternion components, not angles; Rotate applies the result as
-		// an Euler delta for this frame.
-		transform.Rotate(transform.rotation.x+CnInputManager.GetAxis ("Vertical") *Time.deltaTime*VerticalSpeed,transform.rotation.y+CnInputManager.GetAxis ("Horizontal") *Time.deltaTime*horizontalSpeed,transform.rotation.z);
+		transform.Rotate(CnInputManager.GetAxis ("Vertical") *Time.deltaTime*VerticalSpeed,CnInputManager.GetAxis ("Horizontal") *Time.deltaTime*horizontalSpeed,0);
 	
 	}
 }

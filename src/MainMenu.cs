@@ -60,6 +60,8 @@ public class MainMenu : MonoBehaviour
 
     public void OnExit()
     {
+        SoundManager.instance.PlayBtnSound();
+        Exit_Dlg.SetActive(true);
     }
     public void OnExitYes()
     {

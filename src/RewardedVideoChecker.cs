@@ -62,5 +62,7 @@ public class RewardedVideoChecker : MonoBehaviour {
     }
     public void ExecuteRewardedCode()
     {
+        PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin", 100) + 500);
+        coins.text = PlayerPrefs.GetInt("Coin", 100).ToString();
     }
 }

@@ -80,6 +80,8 @@ namespace UnityEngine
             Engine.Say("quit");
             Engine.Quit = true;
         }
+
+        public static void OpenURL(string url) => Engine.Say("open " + url);
     }
 
     public static class QualitySettings
