@@ -92,7 +92,6 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation = new Quaternion(0, 0, 0, 1);
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public void SetParent(Transform newParent)
         {
