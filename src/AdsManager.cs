@@ -163,8 +163,8 @@ public class AdsManager : MonoBehaviour {
 		MoPub.destroyBanner (adUnitId);
     }
     /// <summary>
-    /// Shows the current unit only when its loaded flag is set, and advances the stored index only
-    /// after a show, so an unloaded unit is retried next time.
+    /// Shows the current unit only when its loaded flag is set; an unloaded unit (its load may have
+    /// failed) is requested again. The stored index advances either way, so the other units still show.
     /// </summary>
     public void showInterstatial()
     {
@@ -175,16 +175,20 @@ public class AdsManager : MonoBehaviour {
         {
 
             MoPub.showInterstitialAd(adUnitId);
-            // Wraps back to 0 after the last index; for example, with indices 0 to 2 the order is
-            // 0, 1, 2, 0.
-            if (adunit_id >= no_of_interstatial_ids)
-            {
-                PlayerPrefs.SetInt("Interstatial_id", 0);
-            }
-            else
-            {
-                PlayerPrefs.SetInt("Interstatial_id", adunit_id + 1);
-            }
+        }
+        else
+        {
+            MoPub.requestInterstitialAd(adUnitId, string.Empty);
+        }
+        // Wraps back to 0 after the last index; for example, with indices 0 to 2 the order is
+        // 0, 1, 2, 0.
+        if (adunit_id >= no_of_interstatial_ids)
+        {
+            PlayerPrefs.SetInt("Interstatial_id", 0);
+        }
+        else
+        {
+            PlayerPrefs.SetInt("Interstatial_id", adunit_id + 1);
         }
 
     }
@@ -217,14 +221,18 @@ public class AdsManager : MonoBehaviour {
         if (rewardedLoaded[adUnitId])
         {
             MoPub.showRewardedVideo(adUnitId);
-            if (adunit_id >= no_of_rewarded_ids)
-            {
-                PlayerPrefs.SetInt("Rewarded_id", 0);
-            }
-            else
-            {
-                PlayerPrefs.SetInt("Rewarded_id", adunit_id + 1);
-            }
+        }
+        else
+        {
+            MoPub.requestRewardedVideo(adUnitId, mediationSettings, "rewarded, video, mopub", 37.7833, 122.4167, "customer101");
+        }
+        if (adunit_id >= no_of_rewarded_ids)
+        {
+            PlayerPrefs.SetInt("Rewarded_id", 0);
+        }
+        else
+        {
+            PlayerPrefs.SetInt("Rewarded_id", adunit_id + 1);
         }
     }
     private List<MoPubMediationSetting> GetMediationSettings()

@@ -16,6 +16,10 @@ public class MainMenu : MonoBehaviour
     {
         // A Coin value never saved shows as 100, the same default the store and level dialog use.
         CoinsText.text = PlayerPrefs.GetInt("Coin",100).ToString();
+        // The sliders show the saved volumes, which Update then writes back; with nothing saved they
+        // keep the scene's values.
+        MasterSound.value = PlayerPrefs.GetFloat("bcksound",MasterSound.value);
+        SFXSound.value = PlayerPrefs.GetFloat("btnsound",SFXSound.value);
         // The dialog is shown and then hidden again straight away by Start2 in the same Start.
         cp_Dlg.SetActive(true);
         Start2();

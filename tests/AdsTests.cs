@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -25,13 +26,17 @@ public class AdsTests
     }
 
     [Fact]
-    public void AnUnloadedInterstitialIsKeptForNextTime()
+    public void AUnitThatFailedToLoadIsRequestedAgainWhileTheOthersShow()
     {
         Boot();
         MoPub.Fills = false;
+        AdsManager.Instance.showInterstatial();
+        AdsManager.Instance.showRewardedVideo();
+        MoPub.Fills = true;
         for (int i = 0; i < 4; i++) AdsManager.Instance.showInterstatial();
-        Assert.Equal(3, Interstitials);
-        Assert.Equal(0, PlayerPrefs.GetInt("Interstatial_id"));
+        Assert.Equal(new[] { 1, 2, 3, 2 }, Engine.Log.FindAll(l => l.StartsWith("interstitial")).Select(l => l[^7] - '0'));
+        for (int i = 0; i < 3; i++) AdsManager.Instance.showRewardedVideo();
+        Assert.Equal(2, Engine.Log.Count(l => l.StartsWith("rewarded video") && l.EndsWith("shown")));
     }
 
     [Fact]

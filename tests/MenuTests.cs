@@ -52,6 +52,10 @@ public class MenuTests
         Assert.True(Shown("Loading"));
         Engine.Run(1);
         Assert.False(Shown("Loading"));
+        Click<MainMenu>(menu => menu.Store());
+        Click<StoreManager>(store => store.Home());
+        Assert.Equal(0.4f, Get<MainMenu>("MainMenu").MasterSound.value);
+        Assert.Equal(0.7f, SoundManager.instance.btnsound.volume);
     }
 
     [Fact]
