@@ -12,12 +12,11 @@ public class AdsManagerEventListener : MonoBehaviour
     private void OnEnable()
     {
 		// Find AdsManager.
-		System.Type adsManagerType = typeof(AdsManager);
         try
         {
             // Looked up once when enabled; the handlers below dereference adsManager, so a missing
             // AdsManager makes them throw.
-            adsManager = FindObjectOfType(adsManagerType) as AdsManager;
+            adsManager = FindObjectOfType<AdsManager>();
             if (adsManager == null)
             {
                 Debug.LogWarning("AdsManager not initialized.");

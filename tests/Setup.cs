@@ -41,9 +41,9 @@ public static class Play
         Engine.Frame();
     }
 
-    public static void Click<T>(Action<T> click)
+    public static void Click<T>(Action<T> click) where T : UnityEngine.Object
     {
-        click((T)(object)UnityEngine.Object.FindObjectOfType(typeof(T)));
+        click(UnityEngine.Object.FindObjectOfType<T>());
         Frames();
     }
 

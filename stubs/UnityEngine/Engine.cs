@@ -13,8 +13,8 @@ namespace UnityEngine
     {
         public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
-        public static Object FindObjectOfType(Type type) =>
-            Engine.All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+        public static T FindObjectOfType<T>() where T : Object =>
+            Engine.All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
