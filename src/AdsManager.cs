@@ -17,10 +17,10 @@ public class AdsManager : MonoBehaviour {
 		[HideInInspector]
 	public List<MoPubMediationSetting> mediationSettings;
  /// <summary>
- /// The two counts hold the last valid index (length minus one), not the number of units; banner_id
- /// indexes banner_adunit_array.
+ /// The last valid index of each unit array (length minus one); banner_id indexes
+ /// banner_adunit_array.
  /// </summary>
- int no_of_interstatial_ids, no_of_rewarded_ids, banner_id;
+ int last_interstatial_id, last_rewarded_id, banner_id;
     private Dictionary<string, List<MoPubManager.MoPubReward>> _adUnitToRewardsMapping = new Dictionary<string, List<MoPubManager.MoPubReward>>();
     /// <summary>
     /// Keyed by ad unit id; an id listed twice in the inspector makes the Add during init throw.
@@ -53,8 +53,8 @@ public class AdsManager : MonoBehaviour {
         {
 
             // Example: three interstitial units give 2, so the rotation wraps after index 2.
-            no_of_interstatial_ids = interstatial_adunit_array.Length - 1;
-            no_of_rewarded_ids = rewarded_adunit_array.Length - 1;
+            last_interstatial_id = interstatial_adunit_array.Length - 1;
+            last_rewarded_id = rewarded_adunit_array.Length - 1;
 
             banner_id = PlayerPrefs.GetInt("Banner_id",0);
             foreach (string adUnitID in interstatial_adunit_array)
@@ -182,7 +182,7 @@ public class AdsManager : MonoBehaviour {
         }
         // Wraps back to 0 after the last index; for example, with indices 0 to 2 the order is
         // 0, 1, 2, 0.
-        if (adunit_id >= no_of_interstatial_ids)
+        if (adunit_id >= last_interstatial_id)
         {
             PlayerPrefs.SetInt("Interstatial_id", 0);
         }
@@ -226,7 +226,7 @@ public class AdsManager : MonoBehaviour {
         {
             MoPub.requestRewardedVideo(adUnitId, mediationSettings, "rewarded, video, mopub", 37.7833, 122.4167, "customer101");
         }
-        if (adunit_id >= no_of_rewarded_ids)
+        if (adunit_id >= last_rewarded_id)
         {
             PlayerPrefs.SetInt("Rewarded_id", 0);
         }
@@ -237,12 +237,7 @@ public class AdsManager : MonoBehaviour {
     }
     private List<MoPubMediationSetting> GetMediationSettings()
     {
-
-		var mediationSettings = new List<MoPubMediationSetting>();
-
-
-
-        return mediationSettings;
+        return new List<MoPubMediationSetting>();
     }
 
 	/// <summary>
@@ -251,9 +246,9 @@ public class AdsManager : MonoBehaviour {
 	/// </summary>
 	public void showAdOnMainMenuPlayButton(int i)
 	{
-		int show_ads= PlayerPrefs.GetInt("play_click_count",1);
-		PlayerPrefs.SetInt("play_click_count",show_ads+1);
-		if (show_ads%i==0)
+		int click_count= PlayerPrefs.GetInt("play_click_count",1);
+		PlayerPrefs.SetInt("play_click_count",click_count+1);
+		if (click_count%i==0)
 		{
 			showInterstatial();
 		}
@@ -264,9 +259,9 @@ public class AdsManager : MonoBehaviour {
 	/// </summary>
 	public void showAdOnVehicleSelectionPlayButton(int i)
 	{
-		int show_ads= PlayerPrefs.GetInt("play_click_count1",0);
-		PlayerPrefs.SetInt("play_click_count1",show_ads+1);
-		if (show_ads%i==0)
+		int click_count= PlayerPrefs.GetInt("play_click_count1",0);
+		PlayerPrefs.SetInt("play_click_count1",click_count+1);
+		if (click_count%i==0)
 		{
 			showInterstatial();
 		}
