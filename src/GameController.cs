@@ -29,7 +29,7 @@ private int currentweapon;
 	void Awake(){
 		
 
-		IntiallizeLevel ();
+		InitializeLevel ();
 		SetPrimaryWeapon();
 		SetSecondaryWeapon();
 		SetTime();
@@ -43,7 +43,7 @@ private int currentweapon;
         this.Player.GetComponent<CharacterMotor>().CoverSettings.Update.IdleNonCover = 0.5f;
 		ad_des ();
     }
-	void IntiallizeLevel(){
+	void InitializeLevel(){
 		
 		 // LevelNo must be a valid index into Levels, otherwise this throws.
 		 Levels[PlayerPrefs.GetInt("LevelNo")].SetActive(true);

@@ -110,11 +110,11 @@ public class MainMenu : MonoBehaviour
         PlayerPrefs.SetFloat("btnsound",SFXSound.value);
     }
 
-    public void SetQuality(int t)
+    public void SetQuality(int qualityLevel)
     {
         // The loading overlay stays up for one second after the quality change, then hides.
         Loading.SetActive(true);
-        QualitySettings.SetQualityLevel(t);
+        QualitySettings.SetQualityLevel(qualityLevel);
         StartCoroutine(waitforloading());
     }
 

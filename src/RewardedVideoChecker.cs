@@ -39,7 +39,7 @@ public class RewardedVideoChecker : MonoBehaviour {
 
     public void GiveReward()
     {
-      onRewardedVideoFinishedActinons();
+      onRewardedVideoFinishedActions();
         PlayerPrefs.SetString("RewardedVideoFinished", "no");
         PlayerPrefs.SetString("RewardedShown", "no");
         ExecuteRewardedCode();
@@ -48,9 +48,9 @@ public class RewardedVideoChecker : MonoBehaviour {
     {
         rewardedNotAvailableDlg.SetActive(true);
         PlayerPrefs.SetString("RewardedNotShown", "no");
-        onRewardedVideoFinishedActinons();
+        onRewardedVideoFinishedActions();
     }
-    void onRewardedVideoFinishedActinons()
+    void onRewardedVideoFinishedActions()
     {
         PlayerPrefs.SetString("ActiveRewardedButton", "no");
         getMoreCoinsButton.SetActive(false);
